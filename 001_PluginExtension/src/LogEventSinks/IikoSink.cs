@@ -1,0 +1,33 @@
+using System;
+using Resto.Front.Api;
+using Serilog.Core;
+using Serilog.Events;
+
+namespace Plugin.Extension.LogEventSinks
+{
+    public class IikoSink : ILogEventSink
+    {
+        private readonly IFormatProvider _formatProvider;
+
+        public IikoSink(IFormatProvider formatProvider)
+        {
+            _formatProvider = formatProvider;
+        }
+
+        public void Emit(LogEvent logEvent)
+        {
+            // A null format provider means the message is rendered with the current culture.
+            var message = logEvent.RenderMessage(_formatProvider);
+            // Only Error keeps the exception object. Every other level, including Debug, Verbose
+            // and Fatal, is written as a warning, and their exceptions are dropped.
+            if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+                PluginContext.Log.Error(message, logEvent.Exception);
+            else if (logEvent.Level == LogEventLevel.Error)
+                PluginContext.Log.Error(message);
+            else if (logEvent.Level == LogEventLevel.Information)
+                PluginContext.Log.Info(message);
+            else
+                PluginContext.Log.Warn(message);
+        }
+    }
+}
