@@ -6,6 +6,7 @@ namespace Plugin
 
     using Awesome.Iiko.ViewSession;
 
+    using Plugin.Extension;
     using Plugin.Ixtano;
 
     using Resto.Front.Api;
