@@ -1,7 +1,6 @@
 // Replacement for Sentry.Serilog, which is not served: a Serilog sink that hands events on to the
 // Sentry SDK (the Sentry package) with the options the caller sets.
 using System;
-using Sentry;
 using Sentry.Serilog;
 using Serilog.Configuration;
 using Serilog.Core;
