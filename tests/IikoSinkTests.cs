@@ -31,7 +31,7 @@ namespace Plugin.Tests
                 ("Info", "information", null),
                 ("Warn", "warning", null),
                 ("Warn", "debug", null),
-                ("Warn", "fatal", (Exception)null)
+                ("Error", "fatal", (Exception)failure)
             }, till.Lines);
         }
     }

@@ -18,11 +18,11 @@ namespace Plugin.Extension.LogEventSinks
         {
             // A null format provider means the message is rendered with the current culture.
             var message = logEvent.RenderMessage(_formatProvider);
-            // Only Error keeps the exception object. Every other level, including Debug, Verbose
-            // and Fatal, is written as a warning, and their exceptions are dropped.
-            if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+            // Only Error and Fatal keep the exception object. Every other level, including Debug
+            // and Verbose, is written as a warning, and their exceptions are dropped.
+            if (logEvent.Level >= LogEventLevel.Error && logEvent.Exception != null)
                 PluginContext.Log.Error(message, logEvent.Exception);
-            else if (logEvent.Level == LogEventLevel.Error)
+            else if (logEvent.Level >= LogEventLevel.Error)
                 PluginContext.Log.Error(message);
             else if (logEvent.Level == LogEventLevel.Information)
                 PluginContext.Log.Info(message);
