@@ -62,7 +62,7 @@ namespace Plugin
             {
                 // Logged at Warning because MinimumEventLevel is Warning, so this message also
                 // reaches Sentry as an event rather than only as a breadcrumb.
-                Log.Warning("Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}", "iiko-ixtano", "0.5.14.1", "dev");
+                Log.Warning("Start project:{ProjectName}, version:{ReleaseVersion}, env:{ReleaseType}", Consts.ProjectName, Consts.ReleaseVersion, Consts.ReleaseType);
 
                 var terminal = PluginContext.Operations.GetHostTerminal();
                 var restaurant = PluginContext.Operations.GetHostRestaurant();
@@ -101,10 +101,10 @@ namespace Plugin
         private static void InitializeLogger()
         {
             Log.Logger = new LoggerConfiguration()
-                .Enrich.WithProperty("ProjectName", "iiko-ixtano")
-                .Enrich.WithProperty("SourceName", "plugin")
-                .Enrich.WithProperty("ReleaseVersion", "0.5.14.1")
-                .Enrich.WithProperty("ReleaseType", "dev")
+                .Enrich.WithProperty("ProjectName", Consts.ProjectName)
+                .Enrich.WithProperty("SourceName", Consts.SourceName)
+                .Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
+                .Enrich.WithProperty("ReleaseType", Consts.ReleaseType)
                 .WriteTo.Sentry(item =>
                 {
                     // Called while the logger is being configured, so a failure in AddIikoTags
@@ -113,16 +113,16 @@ namespace Plugin
                     item.SendDefaultPii = true;
                     item.StackTraceMode = Sentry.StackTraceMode.Enhanced;
                     item.MaxBreadcrumbs = 300;
-                    item.Environment = "dev";
-                    item.Release = "0.5.14.1";
+                    item.Environment = Consts.ReleaseType;
+                    item.Release = Consts.ReleaseVersion;
                     item.MinimumBreadcrumbLevel = Serilog.Events.LogEventLevel.Information;
                     // Information and above become breadcrumbs, up to 300 kept; only Warning and
                     // above are sent as events.
                     item.MinimumEventLevel = Serilog.Events.LogEventLevel.Warning;
-                    item.DefaultTags.Add("ProjectName", "iiko-ixtano");
-                    item.DefaultTags.Add("SourceName", "plugin");
-                    item.DefaultTags.Add("ReleaseVersion", "0.5.14.1");
-                    item.DefaultTags.Add("ReleaseType", "dev");
+                    item.DefaultTags.Add("ProjectName", Consts.ProjectName);
+                    item.DefaultTags.Add("SourceName", Consts.SourceName);
+                    item.DefaultTags.Add("ReleaseVersion", Consts.ReleaseVersion);
+                    item.DefaultTags.Add("ReleaseType", Consts.ReleaseType);
                     AddIikoTags(item);
                 }).WriteTo.IikoSink()
 
